@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MustDisappear : MonoBehaviour
+{
+    public float time;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    /// <summary>
+    /// Only touching an object with Land schedules removal; other hits are ignored.
+    /// </summary>
+    private void OnCollisionEnter(Collision collision)
+    {
+        Land land;
+        if (collision.gameObject.TryGetComponent<Land>(out land))
+        {
+            ForDestroy();
+        }
+    }
+
+    private void ForDestroy()
+    {
+        try
+        {
+            // Destruction waits the number of seconds set in time; repeated landings reschedule
+            // it.
+            Destroy(gameObject, time);
+        } catch { }
+    }
+}
