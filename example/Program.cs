@@ -22,7 +22,7 @@ public static class Program
             }
             catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
             {
-                Console.WriteLine("Type held keys and a frame count (W 50, W+D 10, Space 1, - 30), respawn or restart.");
+                Console.WriteLine("Type keys and frames (W 50, W+D 10, Space 1, - 30), respawn or restart.");
             }
         }
     }

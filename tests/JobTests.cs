@@ -73,11 +73,14 @@ public class JobTests
     public void OnlyPiecesThatTouchLandVanishAfterTheirTime()
     {
         Program.Run("Space 1");
-        Program.Run("- 48");
+        Program.Run("- 3");
+        GameObject onTank = Engine.roots.Last(g => g.name == "Piece");
+        onTank.transform.position = Find("Tank").transform.position + new Vector3(0, 0.5f, 0);
+        Program.Run("- 45");
         Assert.Equal(4, Engine.roots.Count(g => g.name == "Piece"));
         Program.Run("- 10");
         Assert.Equal(2, Engine.roots.Count(g => g.name == "Piece"));
-        Assert.All(Engine.roots.Where(g => g.name == "Piece"), p => Assert.True(p.transform.position.y > 1));
+        Assert.Contains(onTank, Engine.roots);
     }
 
     [Fact]

@@ -18,30 +18,15 @@ namespace UnityEngine
         static double clock;
 
         // A prefab is kept out of the scene: not started, updated or touched.
-        public static void KeepOut(GameObject prefab)
-        {
-            roots.Remove(prefab);
-        }
+        public static void KeepOut(GameObject prefab) => roots.Remove(prefab);
 
-        public static List<GameObject> Objects()
-        {
-            List<GameObject> all = new();
-            foreach (GameObject root in roots) AddTree(root.transform, all);
-            return all;
-        }
+        public static List<GameObject> Objects() => roots.SelectMany(Tree).ToList();
 
-        static void AddTree(Transform t, List<GameObject> all)
-        {
-            all.Add(t.gameObject);
-            foreach (Transform child in t.children) AddTree(child, all);
-        }
+        static IEnumerable<GameObject> Tree(GameObject g) => g.transform.children.SelectMany(c => Tree(c.gameObject)).Prepend(g);
 
         internal static List<T> All<T>() => Objects().SelectMany(g => g.components.OfType<T>()).ToList();
 
-        internal static void After(float delay, Action act)
-        {
-            timers.Add((clock + delay, act));
-        }
+        internal static void After(float delay, Action act) => timers.Add((clock + delay, act));
 
         internal static void Clear()
         {
@@ -96,22 +81,9 @@ namespace UnityEngine
 
         static void Kill(Object obj)
         {
-            if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-                return;
-            }
-            var gameObject = (GameObject)obj;
-            if (gameObject.destroyed) return;
-            if (gameObject.transform.parent == null) roots.Remove(gameObject);
-            else gameObject.transform.parent.children.Remove(gameObject.transform);
-            MarkDestroyed(gameObject.transform);
-        }
-
-        static void MarkDestroyed(Transform t)
-        {
-            t.gameObject.destroyed = true;
-            foreach (Transform child in t.children) MarkDestroyed(child);
+            if (obj is Component component) component.gameObject.components.Remove(component);
+            else if (obj is GameObject child && child.transform.parent != null) child.transform.parent.children.Remove(child.transform);
+            else roots.Remove((GameObject)obj);
         }
     }
 }

@@ -68,7 +68,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        internal bool destroyed;
 
         public GameObject(string name)
         {
@@ -109,10 +108,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public void Invoke(string methodName, float time)
-        {
-            Engine.After(time, () => { if (!gameObject.destroyed) Call(methodName); });
-        }
+        public void Invoke(string methodName, float time) => Engine.After(time, () => Call(methodName));
 
         // Message methods are found by name, private ones too.
         internal void Call(string methodName, object value = null)
@@ -174,15 +170,9 @@ namespace UnityEngine
             foreach (Transform child in children.ToList()) child.parent = null;
         }
 
-        public void Rotate(float x, float y, float z)
-        {
-            localRotation = localRotation * Quaternion.Euler(x, y, z);
-        }
+        public void Rotate(float x, float y, float z) => localRotation = localRotation * Quaternion.Euler(x, y, z);
 
-        public void Translate(float x, float y, float z)
-        {
-            position += rotation * new Vector3(x, y, z);
-        }
+        public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
 
         public Vector3 InverseTransformPoint(Vector3 point) => Quaternion.Inverse(rotation) * (point - position);
     }

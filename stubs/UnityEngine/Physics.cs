@@ -4,24 +4,20 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    // No gravity, friction or collision response: a body moves by its velocity alone.
+    // Mass 1; no gravity, friction or collision response: a body moves by its velocity alone.
     public class Rigidbody : Component
     {
-        public float mass = 1;
         public bool isKinematic;
         public Vector3 velocity;
         public Vector3 centerOfMass;
         Vector3 force;
 
-        public void AddRelativeForce(float x, float y, float z)
-        {
-            AddRelativeForce(new Vector3(x, y, z));
-        }
+        public void AddRelativeForce(float x, float y, float z) => AddRelativeForce(new Vector3(x, y, z));
 
         public void AddRelativeForce(Vector3 relativeForce, ForceMode mode = ForceMode.Force)
         {
             Vector3 worldForce = transform.rotation * relativeForce;
-            if (mode == ForceMode.Impulse) velocity += worldForce * (1 / mass);
+            if (mode == ForceMode.Impulse) velocity += worldForce;
             else force += worldForce;
         }
 
@@ -38,7 +34,7 @@ namespace UnityEngine
         {
             if (!isKinematic)
             {
-                velocity += force * (dt / mass);
+                velocity += force * dt;
                 transform.position += velocity * dt;
             }
             force = new Vector3(0, 0, 0);
@@ -49,10 +45,11 @@ namespace UnityEngine
     {
         public bool isTrigger;
 
-        // How far the point lies outside the box on each axis; boxes do not turn with their object.
-        internal Vector3 Outside(Vector3 point, Vector3 halfSize)
+        // How far the point lies outside the box grown by extraSize, on each axis; boxes do not turn
+        // with their object.
+        internal Vector3 Outside(Vector3 point, Vector3 extraSize)
         {
-            Vector3 d = point - transform.position, h = (transform.localScale + halfSize) * 0.5f;
+            Vector3 d = point - transform.position, h = (transform.localScale + extraSize) * 0.5f;
             return new Vector3(Math.Max(Math.Abs(d.x) - h.x, 0), Math.Max(Math.Abs(d.y) - h.y, 0), Math.Max(Math.Abs(d.z) - h.z, 0));
         }
 
@@ -84,19 +81,13 @@ namespace UnityEngine
         public string clipEvent;
         public float clipLength;
 
-        public void SetTrigger(string name)
-        {
-            trigger = name;
-        }
+        public void SetTrigger(string name) => trigger = name;
 
         void Start()
         {
             if (clipEvent != null) Invoke(nameof(EndClip), clipLength);
         }
 
-        void EndClip()
-        {
-            gameObject.SendMessage(clipEvent);
-        }
+        void EndClip() => gameObject.SendMessage(clipEvent);
     }
 }
