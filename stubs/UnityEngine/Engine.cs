@@ -45,7 +45,7 @@ namespace UnityEngine
             foreach (Rigidbody body in All<Rigidbody>()) body.Step(Time.fixedDeltaTime);
             foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("Update");
             foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("LateUpdate");
-            var due = timers.Where(t => t.due <= clock + 1e-6).ToList();
+            var due = timers.Where(t => t.due <= clock + 1e-6).ToList(); // a margin for rounding
             timers.RemoveAll(due.Contains);
             foreach (var timer in due) timer.act();
             foreach (Object obj in doomed.ToList()) Kill(obj);
