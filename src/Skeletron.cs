@@ -61,13 +61,11 @@ public class Skeletron : MonoBehaviour
                     // Turns toward whichever side of the local x axis the player is on.
                     if (transform.InverseTransformPoint(player.transform.position).x > transform.InverseTransformPoint(gameObject.transform.position).x)
                     {
-                        // Scales with fixedDeltaTime while running in Update, so turn speed per
-                        // second depends on frame rate.
-                        transform.Rotate(0, speedOfRotate * Time.fixedDeltaTime, 0); //Трансформ для наблюдения за объектом игрока имитирую что он идёт по осей Z
+                        transform.Rotate(0, speedOfRotate * Time.deltaTime, 0); //Трансформ для наблюдения за объектом игрока имитирую что он идёт по осей Z
                     }
                     else if (transform.InverseTransformPoint(player.transform.position).x < transform.InverseTransformPoint(gameObject.transform.position).x)
                     {
-                        transform.Rotate(0, -speedOfRotate * Time.fixedDeltaTime, 0); //Трансформ для наблюдения за объектом игрока имитирую что он идёт по осей Z
+                        transform.Rotate(0, -speedOfRotate * Time.deltaTime, 0); //Трансформ для наблюдения за объектом игрока имитирую что он идёт по осей Z
                     }
 
                 }
@@ -76,7 +74,7 @@ public class Skeletron : MonoBehaviour
                 // behind.
                 if (Mathf.Abs(transform.InverseTransformPoint(player.transform.position).z) > Mathf.Abs(transform.InverseTransformPoint(gameObject.transform.position).z)) // Движение к Z
                 {
-                    transform.Translate(0, 0, speed * Time.fixedDeltaTime); //Скелет двигается к игроку по осей оправленной по его Z
+                    transform.Translate(0, 0, speed * Time.deltaTime); //Скелет двигается к игроку по осей оправленной по его Z
                 }
 
             

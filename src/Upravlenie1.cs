@@ -17,8 +17,8 @@ public class Upravlenie1 : MonoBehaviour
     private float y_ForTorqueOfKolesa; //Координата по Y, нужна для передачи значения движения, в зависимости от компонента Rigidbody
 
 
-    // Update is called once per frame
-    public void Update()
+    // FixedUpdate is called once per physics step
+    public void FixedUpdate()
     {
         // W and S exclude each other, as do D and A, with W and D taking priority.
         if (Input.anyKey)
@@ -67,7 +67,7 @@ public class Upravlenie1 : MonoBehaviour
 
     void GoRight()
     {
-        // Turns by a fixed angle per frame, so turn rate follows frame rate.
+        // Turns by a fixed angle per physics step.
         transform.Rotate(0, torque, 0);
     }
 

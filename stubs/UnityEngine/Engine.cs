@@ -42,6 +42,7 @@ namespace UnityEngine
             foreach (MonoBehaviour script in All<MonoBehaviour>())
                 if (started.Add(script)) script.Call("Start");
             Contacts();
+            foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("FixedUpdate");
             foreach (Rigidbody body in All<Rigidbody>()) body.Step(Time.fixedDeltaTime);
             foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("Update");
             foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("LateUpdate");

@@ -54,6 +54,12 @@ namespace UnityEngine
             return new Quaternion(ax * MathF.Sin(half), ay * MathF.Sin(half), az * MathF.Sin(half), MathF.Cos(half));
         }
 
+        // Degrees that Euler turns back into this rotation.
+        public Vector3 eulerAngles => new Vector3(
+            MathF.Asin(Math.Clamp(2 * (w * x - y * z), -1, 1)),
+            MathF.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)),
+            MathF.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z))) * (180 / MathF.PI);
+
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
@@ -81,6 +87,9 @@ namespace UnityEngine
     public static class Time
     {
         public static float fixedDeltaTime = 0.02f;
+
+        // Each frame here is one physics step.
+        public static float deltaTime => fixedDeltaTime;
     }
 
     public enum KeyCode { W, S, A, D, Space }
