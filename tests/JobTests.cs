@@ -121,12 +121,13 @@ public class JobTests
     public void CameraKeepsItsHeightAboveThePlayerAndItsTilt()
     {
         Transform tank = Find("Tank").transform, camera = Find("Camera").transform;
-        camera.rotation = Quaternion.Euler(30, 0, 10);
+        Quaternion tilt = Quaternion.Euler(30, 0, 10);
+        camera.rotation = tilt;
         Program.Run("- 1");
         tank.position += new Vector3(0, 3, 0);
         Program.Run("- 1");
         Assert.Equal(7.5f, camera.position.y - tank.position.y, 3);
-        Assert.Equal(Quaternion.Euler(30, 0, 10).ToString(), camera.rotation.ToString());
+        Assert.Equal(tilt.ToString(), camera.rotation.ToString());
     }
 
     [Fact]

@@ -42,16 +42,21 @@ namespace UnityEngine
             foreach (MonoBehaviour script in All<MonoBehaviour>())
                 if (started.Add(script)) script.Call("Start");
             Contacts();
-            foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("FixedUpdate");
+            CallStarted("FixedUpdate");
             foreach (Rigidbody body in All<Rigidbody>()) body.Step(Time.fixedDeltaTime);
-            foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("Update");
-            foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call("LateUpdate");
+            CallStarted("Update");
+            CallStarted("LateUpdate");
             var due = timers.Where(t => t.due <= clock + 1e-6).ToList(); // a margin for rounding
             timers.RemoveAll(due.Contains);
             foreach (var timer in due) timer.act();
             foreach (Object obj in doomed.ToList()) Kill(obj);
             doomed.Clear();
             clock += Time.fixedDeltaTime;
+        }
+
+        static void CallStarted(string method)
+        {
+            foreach (MonoBehaviour script in All<MonoBehaviour>().Where(started.Contains)) script.Call(method);
         }
 
         static void Contacts()
