@@ -20,15 +20,15 @@ public class CanBroke : MonoBehaviour
 
             // A leaf child gets its own box collider; a child with children gets one box collider
             // per grandchild instead.
-            if (tr.transform.childCount == 0)
+            if (tr.childCount == 0)
             {
                 tr.gameObject.AddComponent<BoxCollider>();
             }
             else
             {
-                for (int j = 0; j < tr.transform.childCount; j++)
+                for (int j = 0; j < tr.childCount; j++)
                 {
-                    tr.transform.GetChild(j).transform.gameObject.AddComponent<BoxCollider>();
+                    tr.GetChild(j).gameObject.AddComponent<BoxCollider>();
                 }
             }
 
@@ -43,9 +43,7 @@ public class CanBroke : MonoBehaviour
         
         if(money != null)
         {
-            GameObject gmMoney = money;
-
-            Instantiate(gmMoney, gameObject.transform.position += new Vector3(0, 0.5f, 0), gameObject.transform.rotation);
+            Instantiate(money, gameObject.transform.position += new Vector3(0, 0.5f, 0), gameObject.transform.rotation);
         }
         
         Destroy(gameObject);

@@ -15,8 +15,7 @@ public class MustDisappear : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision collision)
     {
-        Land land;
-        if (collision.gameObject.TryGetComponent<Land>(out land))
+        if (collision.gameObject.TryGetComponent<Land>(out _))
         {
             ForDestroy();
         }

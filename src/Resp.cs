@@ -9,6 +9,6 @@ public class Resp : MonoBehaviour
     /// </summary>
     public void IsClick()
     {
-        GameObject spawn = Instantiate(cub);
+        Instantiate(cub);
     }
 }

@@ -62,7 +62,7 @@ public class Upravlenie1 : MonoBehaviour
     void GoBack()
     {
         // Reverse force is three quarters of forward; with forwAndBack = 8 it is 6.
-        rig.AddRelativeForce(0, 0, (forwAndBack) / 4 * 3);
+        rig.AddRelativeForce(0, 0, forwAndBack / 4 * 3);
     }
 
     void GoRight()
