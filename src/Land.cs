@@ -1,10 +1,10 @@
 using UnityEngine;
 
+/// <summary>
+/// Serves as a marker component that MustDisappear looks for on touch.
+/// </summary>
 public class Land : MonoBehaviour
 {
-    /// <summary>
-    /// Serves as a marker component that MustDisappear looks for on touch.
-    /// </summary>
     void Start()
     {
         

@@ -25,8 +25,8 @@ public class MustDisappear : MonoBehaviour
     {
         try
         {
-            // Destruction waits the number of seconds set in time; repeated landings reschedule
-            // it.
+            // Destruction waits the number of seconds set in time; each landing adds its own
+            // timer, and the first to run out removes the object.
             Destroy(gameObject, time);
         } catch { }
     }
