@@ -4,9 +4,9 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // Each test builds the example's scene and runs frames through the stand-in, as the program does.
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Engine.scenes["Main"] = Program.BuildMain;
         SceneManager.LoadScene("Main");
